@@ -89,6 +89,7 @@ namespace Game
 
         private void Start()
         {
+            this.firstGame = true;
             this.Init(true);
         }
 
@@ -159,7 +160,7 @@ namespace Game
                 UILogic.instance.Init();
                 UnitLogic.instance.Init();
                 ParticleLogic.instance.Init();
-                ResourceLogic.instance.Init();
+                ResourceLogic.instance.Init(null);
 
                 UILogic.instance.tutorialPanel.step = 0;
             }
@@ -481,6 +482,8 @@ namespace Game
         /// </summary>
         public void Pause(bool pause, bool showPausePanel)
         {
+            StateManager.instance.paused = pause;
+            Time.timeScale = pause ? 0f : this.timeScale;
             if (pause)
             {
                 if (showPausePanel)

@@ -8,9 +8,9 @@ namespace Game {
   public class ResourceLogic: BaseMonoBehaviour {
     public static ResourceLogic instance = null;
     [HideInInspector]
-    public MapResources availableResources;
+    public MapResources availableResources = new MapResources();
     [HideInInspector]
-    public MapResources resourceTime;
+    public MapResources resourceTime = new MapResources();
 
     void Awake() {
       instance = this;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Base
+{
+    /// <summary>
+    /// Base of the game's behaviours.
+    /// </summary>
+    public class BaseMonoBehaviour : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Base
+{
+    /// <summary>
+    /// Base of a scene's controller.
+    /// </summary>
+    public class BaseSceneLogic : BaseMonoBehaviour
+    {
+        protected virtual void Awake()
+        {
+        }
+    }
+}

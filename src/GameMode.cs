@@ -1,0 +1,9 @@
+namespace Game
+{
+    public enum GameMode
+    {
+        EASY,
+        NORMAL,
+        HARD
+    }
+}

@@ -1,0 +1,11 @@
+namespace Game
+{
+    public enum RootSide
+    {
+        LEFT,
+        RIGHT,
+        TOP,
+        BOTTOM,
+        CENTER
+    }
+}

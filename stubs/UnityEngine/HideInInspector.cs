@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine, which cannot be had here: an inspector attribute.
+namespace UnityEngine
+{
+    public sealed class HideInInspector : System.Attribute
+    {
+    }
+}
