@@ -55,6 +55,6 @@ namespace Game
         /// <summary>
         /// Seconds between the dark units a dark barracks spawns.
         /// </summary>
-        public float darkBarracks_cycle = 12f;
+        public float darkBarracks_cycle = 5f;
     }
 }

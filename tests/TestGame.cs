@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Game;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -37,6 +38,22 @@ namespace Tests
             Load(seed);
             Assert.True(Player.Button("Play"));
             Player.Run(3f);
+        }
+
+        public static Tile At(int x, int y)
+        {
+            return TileLogic.instance.GetTile(x, y);
+        }
+
+        /// <summary>
+        /// Clicks the tile and presses the build menu's button.
+        /// </summary>
+        public static void Build(int x, int y, string button)
+        {
+            Player.Click(x, y);
+            Player.Run(0.04f);
+            Player.Button(button);
+            Player.Frame();
         }
     }
 }
