@@ -6,7 +6,8 @@ namespace Host
 {
     /// <summary>
     /// Does Unity's player loop: steps frames at a fixed frame time and feeds the input a player
-    /// gives. A key or a click is pressed on one frame and released on the next.
+    /// gives. A key or a click is pressed on one frame and released on the next; a drag moves the
+    /// pressed pointer on the next frame and releases it on the one after.
     /// </summary>
     public static class Player
     {
@@ -14,6 +15,7 @@ namespace Host
 
         private static List<KeyCode> pressedKeys = new List<KeyCode>();
         private static bool mousePressed;
+        private static Vector3? dragTo;
 
         /// <summary>
         /// Runs frames until the clock (unscaled) has advanced by the given seconds.
@@ -34,7 +36,12 @@ namespace Host
                 Input.SetKey(key, false);
             }
             pressedKeys.Clear();
-            if (mousePressed)
+            if (dragTo.HasValue)
+            {
+                Input.SetMousePosition(dragTo.Value);
+                dragTo = null;
+            }
+            else if (mousePressed)
             {
                 Input.SetMouseButton(0, false);
                 mousePressed = false;
@@ -55,6 +62,15 @@ namespace Host
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f)));
             Input.SetMouseButton(0, true);
             mousePressed = true;
+        }
+
+        /// <summary>
+        /// A drag from the screen point over one world point to the one over the other.
+        /// </summary>
+        public static void Drag(float x1, float y1, float x2, float y2)
+        {
+            Click(x1, y1);
+            dragTo = Camera.main.WorldToScreenPoint(new Vector3(x2, y2, 0f));
         }
 
         /// <summary>

@@ -10,7 +10,8 @@ namespace Host
     /// <summary>
     /// Starts the level: dotnet run --project host [seconds] [--editor] [--seed N]. Input comes on
     /// standard input, one event a line: "&lt;seconds&gt; key &lt;KeyCode&gt;", "&lt;seconds&gt; click &lt;x&gt; &lt;y&gt;"
-    /// (a world point) or "&lt;seconds&gt; button &lt;name&gt;". At the end it prints the map and the
+    /// (a world point), "&lt;seconds&gt; drag &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;", "&lt;seconds&gt; wheel &lt;delta&gt;"
+    /// or "&lt;seconds&gt; button &lt;name&gt;". At the end it prints the map and the
     /// match's figures.
     /// </summary>
     public static class Program
@@ -68,6 +69,14 @@ namespace Host
             else if (e[1] == "click")
             {
                 Player.Click(float.Parse(e[2]), float.Parse(e[3]));
+            }
+            else if (e[1] == "drag")
+            {
+                Player.Drag(float.Parse(e[2]), float.Parse(e[3]), float.Parse(e[4]), float.Parse(e[5]));
+            }
+            else if (e[1] == "wheel")
+            {
+                Input.Scroll(float.Parse(e[2]));
             }
             else if (e[1] == "button" && !Player.Button(e[2]))
             {

@@ -58,15 +58,10 @@ namespace Tests
             Player.Frame();
             Assert.Equal(cam.zoomMin + cam.zoomStep, Camera.main.orthographicSize, 3);
 
-            Input.SetMousePosition(new Vector3(640f, 360f, 0f));
-            Input.SetMouseButton(0, true);
-            Player.Frame();
-            Input.SetMousePosition(new Vector3(340f, 60f, 0f));
-            Player.Frame();
-            Input.SetMouseButton(0, false);
-            Player.Frame();
-            float pixel = 2f * Camera.main.orthographicSize / Screen.height;
-            Assert.Equal(cam.leftBound + 300f * pixel, Camera.main.transform.position.x, 3);
+            Player.Drag(0f, 0f, -3f, -2f);
+            Player.Run(0.06f);
+            Assert.Equal(cam.leftBound + 3f, Camera.main.transform.position.x, 3);
+            Assert.Equal(cam.bottomBound + 2f, Camera.main.transform.position.y, 3);
             Assert.False(UILogic.instance.buildMenu.gameObject.activeSelf);
         }
 
