@@ -22,9 +22,10 @@ namespace Game
                 {
                     foreach (Tile t in column)
                     {
-                        if (t.GetComponent<DarkBarracks>() != null)
+                        DarkBarracks barracks = t.GetComponent<DarkBarracks>();
+                        if (barracks != null)
                         {
-                            this.darkBarracksTiles.Add(t.GetComponent<DarkBarracks>());
+                            this.darkBarracksTiles.Add(barracks);
                         }
                     }
                 }
