@@ -14,7 +14,13 @@ namespace Game
 
         private void Awake()
         {
-            GetComponent<Button>().onClick.AddListener(() => LevelLogic.instance.Pause(true, true));
+            GetComponent<Button>().onClick.AddListener(() =>
+            {
+                if (LevelLogic.instance.gameStarted)
+                {
+                    LevelLogic.instance.Pause(true, true);
+                }
+            });
         }
 
         public void TransitionIn()

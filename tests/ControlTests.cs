@@ -10,7 +10,12 @@ namespace Tests
         [Fact]
         public void PauseKeyStopsTheMatchAndPressedAgainResumesIt()
         {
-            TestGame.StartMatch();
+            TestGame.UseNewSaveFolder();
+            TestGame.Load();
+            Player.Button("Pause");
+            Assert.False(StateManager.instance.paused);
+            Assert.True(Player.Button("Play"));
+            Player.Run(3f);
             UILogic ui = UILogic.instance;
             MapResources r = ResourceLogic.instance.availableResources;
             Player.Key(KeyCode.P);
