@@ -76,7 +76,8 @@ namespace Game {
     }
 
     public bool HaveEnoughToBuyTile(TileType type) {
-      return true;
+      MapResources cost = GetCost(type);
+      return cost == null || (availableResources.seeds + cost.seeds >= 0 && availableResources.water + cost.water >= 0 && availableResources.nutrients + cost.nutrients >= 0);
     }
 
     /// <summary>

@@ -61,6 +61,12 @@ namespace Tests
             Assert.Equal(seeds, r.seeds);
             Assert.Equal(0, LevelLogic.instance.constructed.roots + LevelLogic.instance.constructed.protectors);
             Assert.False(UILogic.instance.buildMenu.gameObject.activeSelf);
+
+            r.seeds = 0.5f;
+            (float water, float nutrients) = (r.water, r.nutrients);
+            TestGame.Build(11, 10, "Roots");
+            Assert.Equal((TileType.NONE, 0.5f, water, nutrients, 0), (TestGame.At(11, 10).type, r.seeds, r.water, r.nutrients, LevelLogic.instance.constructed.roots));
+            Assert.False(UILogic.instance.buildMenu.gameObject.activeSelf);
         }
 
         [Fact]
