@@ -80,9 +80,13 @@ namespace Game
         private IEnumerator WaitTileReady()
         {
             yield return null;
+            int index = 0;
             foreach (DarkBarracks barracks in GetComponentsInChildren<DarkBarracks>())
             {
                 UnitLogic.instance.activeEnemies.Add(barracks.parentTile);
+                barracks.enemyMarker = Instantiate(UILogic.instance.notificationPanel.enemyMarkerPrefab).GetComponent<EnemyMarker>();
+                UILogic.instance.notificationPanel.AddEnemyMarker(barracks.enemyMarker);
+                barracks.enemyMarker.SetTarget(index++, barracks.parentTile);
             }
             LevelLogic.instance.TileReady();
         }

@@ -26,6 +26,7 @@ namespace Tests
 
             TestGame.Load(seed: 99);
             Assert.Equal(2, UnitLogic.instance.activeEnemies.Count);
+            Assert.Equal(1, UILogic.instance.notificationPanel.transform.childCount);
             Player.Button("Play");
             Player.Run(3f);
 
