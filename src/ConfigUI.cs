@@ -29,6 +29,7 @@ namespace Game
         public Color healthBarColorFriendly = new Color(0.3f, 0.9f, 0.3f);
         public Color healthBarColorEnemies = new Color(0.9f, 0.2f, 0.2f);
         public Color progressBarColor = new Color(0.9f, 0.8f, 0.2f);
+        public Color sageColor = new Color(0.95f, 0.95f, 0.95f);
         public Color seederColor = new Color(0.9f, 0.9f, 0.6f);
         public Color darkBarracksColor = new Color(0.2f, 0.1f, 0.25f);
     }

@@ -41,7 +41,7 @@ namespace Game
 		{
 			switch (this.parentTile.type) {
 			case TileType.SAGE:
-				this.sr.color = UILogic.instance.config.seederColor;
+				this.sr.color = UILogic.instance.config.sageColor;
 				break;
 			case TileType.ALTAR:
 				this.sr.color = ColorLogic.instance.configColor.altarColor;
