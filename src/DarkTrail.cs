@@ -1,11 +1,6 @@
 using System;
 using UnityEngine;
 using Base;
-using count = System.Int32;
-using nid = System.Int32;
-using uid = System.Int32;
-using path = System.String;
-using word = System.String;
 
 namespace Game
 {

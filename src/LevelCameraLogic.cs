@@ -2,11 +2,6 @@ using System;
 using Base;
 using UnityEngine;
 using UnityEngine.UI;
-using count = System.Int32;
-using nid = System.Int32;
-using uid = System.Int32;
-using path = System.String;
-using word = System.String;
 
 namespace Game
 {

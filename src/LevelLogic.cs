@@ -6,11 +6,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 using Base;
-using count = System.Int32;
-using nid = System.Int32;
-using uid = System.Int32;
-using path = System.String;
-using word = System.String;
 
 namespace Game
 {
@@ -296,11 +291,11 @@ namespace Game
 
                 // Enemy bases start arriving only after more than 4 worker structures have been
                 // built.
-                count workersCount = this.constructed.water +
-                                     this.constructed.nutrients +
-                                     this.constructed.roots +
-                                     this.constructed.seeders +
-                                     this.constructed.protectors;
+                int workersCount = this.constructed.water +
+                                   this.constructed.nutrients +
+                                   this.constructed.roots +
+                                   this.constructed.seeders +
+                                   this.constructed.protectors;
 
                 // Spawning stops once every entry in arriveList has been used, so the list length
                 // is the number of bases per match.
@@ -308,8 +303,8 @@ namespace Game
                 {
                     this.spawnTime += this.gameStarted && this.pauseTime <= 0f ? Time.deltaTime : 0f;
 
-                    count prevTime = 0;
-                    count arriveTime = 0;
+                    int prevTime = 0;
+                    int arriveTime = 0;
 
                     // prevTime is the running total of intervals up to and including the next
                     // base, and arriveTime is the total up to the previous one. For example, with
@@ -533,17 +528,17 @@ namespace Game
             {
             }
 
-            public count roots;
-            public count protectors;
-            public count nutrients;
-            public count water;
-            public count barracks;
-            public count darkBarracks;
-            public count seeders;
+            public int roots;
+            public int protectors;
+            public int nutrients;
+            public int water;
+            public int barracks;
+            public int darkBarracks;
+            public int seeders;
             /// <summary>
             /// altars starts at 4 in a fresh match.
             /// </summary>
-            public count altars = 4;
+            public int altars = 4;
         }
 
         [Serializable]
@@ -553,7 +548,7 @@ namespace Game
             {
             }
 
-            public count structuresLosts;
+            public int structuresLosts;
         }
 
         [Serializable]

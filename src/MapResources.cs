@@ -1,9 +1,4 @@
 using System;
-using count = System.Int32;
-using nid = System.Int32;
-using uid = System.Int32;
-using path = System.String;
-using word = System.String;
 
 namespace Game
 {

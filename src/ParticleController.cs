@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using count = System.Int32;
-using nid = System.Int32;
-using uid = System.Int32;
-using path = System.String;
-using word = System.String;
 
 namespace Game
 {
