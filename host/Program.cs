@@ -98,7 +98,7 @@ namespace Host
             Console.WriteLine("game time: " + level.gameTime.ToString("0.00") + "  started: " + level.gameStarted + "  paused: " + StateManager.instance.paused + "  mode: " + level.gameMode);
             Console.WriteLine("resources: seeds " + r.seeds.ToString("0.00") + "  water " + r.water.ToString("0.00") + "  nutrients " + r.nutrients.ToString("0.00"));
             Console.WriteLine("constructed: roots " + c.roots + "  water " + c.water + "  nutrients " + c.nutrients + "  seeders " + c.seeders + "  protectors " + c.protectors + "  barracks " + c.barracks + "  darkBarracks " + c.darkBarracks + "  altars " + c.altars);
-            Console.WriteLine("bases spawned: " + level.darkkBarracksSpawned + "  enemies alive: " + UnitLogic.instance.activeEnemies.Count);
+            Console.WriteLine("bases spawned: " + level.darkBarracksSpawned + "  enemies alive: " + UnitLogic.instance.activeEnemies.Count);
             Console.WriteLine("camera: " + Camera.main.transform.position + "  size " + Camera.main.orthographicSize.ToString("0.00"));
             Console.WriteLine("shown panels: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<UIPanel>().Select(p => p.name)));
         }

@@ -9,7 +9,7 @@ namespace Game
     {
         public static void SpawnDarkBarracks()
         {
-            Debug.Log("[analytics] spawnDarkBarracks " + LevelLogic.instance.darkkBarracksSpawned);
+            Debug.Log("[analytics] spawnDarkBarracks " + LevelLogic.instance.darkBarracksSpawned);
         }
     }
 }

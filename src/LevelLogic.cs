@@ -30,7 +30,7 @@ namespace Game
         public UnlockedStructures unlockedStructures;
 
         [HideInInspector]
-        public int darkkBarracksSpawned;
+        public int darkBarracksSpawned;
 
         [HideInInspector]
         public bool gameStarted;
@@ -111,7 +111,7 @@ namespace Game
                 // ai.Init runs here and again at the end of Init, so it must tolerate being called
                 // twice.
                 this.ai.Init();
-                this.darkkBarracksSpawned = levelData.darkBarracksSpawned;
+                this.darkBarracksSpawned = levelData.darkBarracksSpawned;
                 this.gameTime = levelData.gameTime;
                 this.spawnTime = levelData.spawnTime;
                 this.pauseTime = levelData.pauseTime;
@@ -135,7 +135,7 @@ namespace Game
                 this.constructed = new ConstructedStructures();
                 this.unlockedStructures = new UnlockedStructures();
                 this.endStats = new EndStats();
-                this.darkkBarracksSpawned = 0;
+                this.darkBarracksSpawned = 0;
                 this.gameTime = 0f;
                 this.spawnTime = 0f;
                 this.pauseTime = 0f;
@@ -299,7 +299,7 @@ namespace Game
 
                 // Spawning stops once every entry in arriveList has been used, so the list length
                 // is the number of bases per match.
-                if (workersCount > 4 && this.darkkBarracksSpawned < this.arriveList.Count)
+                if (workersCount > 4 && this.darkBarracksSpawned < this.arriveList.Count)
                 {
                     this.spawnTime += this.gameStarted && this.pauseTime <= 0f ? Time.deltaTime : 0f;
 
@@ -309,11 +309,11 @@ namespace Game
                     // prevTime is the running total of intervals up to and including the next
                     // base, and arriveTime is the total up to the previous one. For example, with
                     // intervals 60,40 and one base spawned, arriveTime=60 and prevTime=100.
-                    for (int i = 0; i <= this.darkkBarracksSpawned && i < this.arriveList.Count; i++)
+                    for (int i = 0; i <= this.darkBarracksSpawned && i < this.arriveList.Count; i++)
                     {
                         prevTime += this.arriveList[i];
 
-                        if (i < this.darkkBarracksSpawned)
+                        if (i < this.darkBarracksSpawned)
                         {
                             arriveTime += this.arriveList[i];
                         }
@@ -458,10 +458,10 @@ namespace Game
             UILogic.instance.notificationPanel.AddEnemyMarker(enemyMarker);
             // The marker is given the index before the counter is incremented, so the first base
             // gets 0.
-            enemyMarker.SetTarget(this.darkkBarracksSpawned, barracks.parentTile);
+            enemyMarker.SetTarget(this.darkBarracksSpawned, barracks.parentTile);
             barracks.enemyMarker = enemyMarker;
 
-            this.darkkBarracksSpawned++;
+            this.darkBarracksSpawned++;
 
             // The warning panel appears only once the tutorial is past step 5.
             if (UILogic.instance.tutorialPanel.step > 5)

@@ -100,14 +100,14 @@ namespace Game
 			// below.
 			BaseRandomer seedsRandomer = new BaseRandomer (4);
 			BaseRandomer waterRandomer = new BaseRandomer (4);
-			BaseRandomer nutriensRandomer = new BaseRandomer (4);
+			BaseRandomer nutrientsRandomer = new BaseRandomer (4);
 			TileInfo tile = null;
 			for (int i = 0; i < LevelLogic.instance.config.tiles_ringsResources.Count; i++) {
 				int waterCount = Mathf.RoundToInt (LevelLogic.instance.config.tiles_ringsResources [i].resources.water);
-				int nutriendsCount = Mathf.RoundToInt (LevelLogic.instance.config.tiles_ringsResources [i].resources.nutrients);
+				int nutrientsCount = Mathf.RoundToInt (LevelLogic.instance.config.tiles_ringsResources [i].resources.nutrients);
 				// Water and nutrients take turns in each ring, so the pairing rules in
 				// IsAdequateTile can be met as they build up.
-				while (waterCount + nutriendsCount > 0) {
+				while (waterCount + nutrientsCount > 0) {
 					if (waterCount > 0) {
 						int q = waterRandomer.GetOrderedDivision ();
 						tile = FindAdequateTile (TileType.WATER_AVAILABLE, q, i);
@@ -123,8 +123,8 @@ namespace Game
 						// Spreads generation over frames.
 						yield return new WaitForSeconds (0.00001f);
 					}
-					if (nutriendsCount > 0) {
-						int q = nutriensRandomer.GetOrderedDivision ();
+					if (nutrientsCount > 0) {
+						int q = nutrientsRandomer.GetOrderedDivision ();
 						tile = FindAdequateTile (TileType.NUTRIENT_AVAILABLE, q, i);
 						if (tile != null) {
 							ChangeTile (tile, TileType.NUTRIENT_AVAILABLE);
@@ -132,7 +132,7 @@ namespace Game
 							failed = true;
 							yield break;
 						}
-						nutriendsCount--;
+						nutrientsCount--;
 						yield return new WaitForSeconds (0.00001f);
 					}
 				}
@@ -237,7 +237,7 @@ namespace Game
 
 		private int OnDistanceToTile (TileInfo tile, TileType t, int d)
 		{
-			int cant = 0;
+			int count = 0;
 			if (tile != null) {
 				for (int i = -d; i <= d; i++) {
 					for (int j = -d; j <= d; j++) {
@@ -246,7 +246,7 @@ namespace Game
 								TileInfo t0 = GetTile (tile.posX + i, tile.posY + j);
 								if (t0 != null) {
 									if (t0.type == t) {
-										cant++;
+										count++;
 									}
 								}
 							}
@@ -254,7 +254,7 @@ namespace Game
 					}
 				}
 			}
-			return cant;
+			return count;
 		}
 
 		private TileInfo GetRandomTileInQuadrantAndRing (int q, int r)

@@ -47,7 +47,7 @@ namespace Game
                 endStats = level.endStats,
                 gameMode = level.gameMode,
                 maxSeeders = level.maxSeeders,
-                darkBarracksSpawned = level.darkkBarracksSpawned,
+                darkBarracksSpawned = level.darkBarracksSpawned,
                 gameTime = level.gameTime,
                 spawnTime = level.spawnTime,
                 pauseTime = level.pauseTime,

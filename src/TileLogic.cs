@@ -133,7 +133,7 @@ namespace Game
             int farY = config.tilesY / 2 * 2 - config.darkbarracks_distanceFromCorner;
             int near = config.darkbarracks_distanceFromCorner;
             Tile[] corners = { GetTile(near, near), GetTile(near, farY), GetTile(far, near), GetTile(far, farY) };
-            int corner = LevelLogic.instance.arriveOrder[LevelLogic.instance.darkkBarracksSpawned];
+            int corner = LevelLogic.instance.arriveOrder[LevelLogic.instance.darkBarracksSpawned];
             Tile tile = corners[corner];
             for (int i = 1; i < corners.Length && tile.type != TileType.RESERVED; i++)
             {

@@ -19,12 +19,12 @@ namespace Tests
             Assert.Equal(0f, level.spawnTime);
             level.spawnTime = 149f;
             Player.Run(0.9f);
-            Assert.Equal(0, level.darkkBarracksSpawned);
+            Assert.Equal(0, level.darkBarracksSpawned);
             Assert.Equal((level.spawnTime - 0f) / 150f, UILogic.instance.spawnPanel.fill.fillAmount);
 
             Player.Run(0.2f);
             Tile first = TestGame.At(17, 3);
-            Assert.Equal((1, TileType.DARK_BARRACKS, "Enemy"), (level.darkkBarracksSpawned, first.type, first.tag));
+            Assert.Equal((1, TileType.DARK_BARRACKS, "Enemy"), (level.darkBarracksSpawned, first.type, first.tag));
             Assert.Contains(first, UnitLogic.instance.activeEnemies);
             Assert.Same(first, level.ai.darkBarracksTiles[0].parentTile);
             Assert.Equal(1, UILogic.instance.notificationPanel.transform.childCount);
@@ -34,7 +34,7 @@ namespace Tests
             Assert.Equal(TileType.DARK_BARRACKS, TestGame.At(17, 17).type);
             level.spawnTime = 1000f;
             Player.Run(5.2f);
-            Assert.Equal(2, level.darkkBarracksSpawned);
+            Assert.Equal(2, level.darkBarracksSpawned);
             Assert.Equal(4, UnitLogic.instance.activeEnemies.Count);
 
             first.TakeDamage(1f, null);

@@ -41,7 +41,7 @@ namespace Tests
             LevelLogic level = LevelLogic.instance;
             MapResources r = ResourceLogic.instance.availableResources;
             string map = string.Concat(TileLogic.instance.tiles.SelectMany(column => column).Select(t => (char)('a' + (int)t.type)));
-            return string.Join(" ", map, level.constructed.roots, level.constructed.nutrients, level.constructed.darkBarracks, level.darkkBarracksSpawned,
+            return string.Join(" ", map, level.constructed.roots, level.constructed.nutrients, level.constructed.darkBarracks, level.darkBarracksSpawned,
                 (int)r.seeds, (int)r.water, (int)r.nutrients, level.gameMode, string.Join(",", level.arriveOrder), ColorLogic.instance.palette, UILogic.instance.tutorialPanel.step);
         }
 
