@@ -333,7 +333,7 @@ namespace Game
                         // Fill fraction between the last and the next spawn:
                         // (spawnTime-60)/(100-60) in the example above. A zero interval in the
                         // list would divide by zero here.
-                        UILogic.instance.spawnPanel.UpdateSpawnTime((this.spawnTime - arriveTime) / (float)(prevTime - arriveTime));
+                        UILogic.instance.spawnPanel.UpdateSpawnTime((this.spawnTime - arriveTime) / (prevTime - arriveTime));
                     }
                 }
                 else

@@ -64,10 +64,10 @@ namespace Game
 
 		private void GenerateFixedTiles()
 		{
-			// Integer division happens before the cast, so CeilToInt has no effect and odd sizes
+			// Integer division happens first, so CeilToInt has no effect and odd sizes
 			// round down. For example, a width of 11 gives 10, so the centre is x 5.
-			int tilesX0 = Mathf.CeilToInt((float)(LevelLogic.instance.config.tilesX / 2)) * 2;
-			int tilesY0 = Mathf.CeilToInt((float)(LevelLogic.instance.config.tilesY / 2)) * 2;
+			int tilesX0 = Mathf.CeilToInt(LevelLogic.instance.config.tilesX / 2) * 2;
+			int tilesY0 = Mathf.CeilToInt(LevelLogic.instance.config.tilesY / 2) * 2;
 			int posX0 = tilesX0 / 2;
 			int posY0 = tilesY0 / 2;
 

@@ -63,7 +63,7 @@ namespace Game {
         blastList.Remove(blastList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(blast) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(blast).GetComponent<ParticleController>();
         pc.name = "Blast";
         pc.transform.SetParent(transform);
       }
@@ -85,7 +85,7 @@ namespace Game {
         treeBirthList.Remove(treeBirthList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(treeBirth) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(treeBirth).GetComponent<ParticleController>();
         pc.name = "TreeBirth";
         pc.transform.SetParent(transform);
       }
@@ -106,7 +106,7 @@ namespace Game {
         treeDeathList.Remove(treeDeathList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(treeDeath) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(treeDeath).GetComponent<ParticleController>();
         pc.name = "TreeDeath";
         pc.transform.SetParent(transform);
       }
@@ -127,7 +127,7 @@ namespace Game {
         darkTreeBirthList.Remove(darkTreeBirthList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(darkTreeBirth) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(darkTreeBirth).GetComponent<ParticleController>();
         pc.name = "DarkTreeBirth";
         pc.transform.SetParent(transform);
       }
@@ -147,7 +147,7 @@ namespace Game {
         darkTreeDeathList.Remove(darkTreeDeathList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(darkTreeDeath) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(darkTreeDeath).GetComponent<ParticleController>();
         pc.name = "DarkTreeDeath";
         pc.transform.SetParent(transform);
       }
@@ -164,7 +164,7 @@ namespace Game {
         dustList.Remove(dustList[0]);
         pc.gameObject.SetActive(true);
       } else {
-        pc = (Instantiate(dust) as GameObject).GetComponent<ParticleController>();
+        pc = Instantiate(dust).GetComponent<ParticleController>();
         pc.name = "Dust";
         pc.transform.SetParent(transform);
       }
@@ -211,14 +211,14 @@ namespace Game {
     /// PoolParticleController destroys them.
     /// </summary>
     public GameObject GetDarkTrail(Transform trans) {
-      GameObject ps = Instantiate(smoke) as GameObject;
+      GameObject ps = Instantiate(smoke);
       ps.transform.SetParent(transform);
       ps.transform.position = new Vector3(trans.position.x, trans.position.y, trans.position.z);
       return ps;
     }
 
     public GameObject GetWinLight(Transform trans, int order) {
-      GameObject ps = Instantiate(winLight) as GameObject;
+      GameObject ps = Instantiate(winLight);
       ps.transform.SetParent(transform);
       ps.transform.position = new Vector3(trans.position.x, trans.position.y, trans.position.z);
       // Sorting order goes straight to the particle renderer so the light draws at the caller's

@@ -7,7 +7,7 @@ namespace Game
 	/// Defensive plant that asks the shared queue for a target every so often, then fires once per
 	/// protector_cycle while the target is alive and in range.
 	/// </summary>
-	public class Protector : Base.BaseMonoBehaviour
+	public class Protector : BaseMonoBehaviour
 	{
 		[HideInInspector]
 		public Tile parentTile;
