@@ -43,8 +43,6 @@ namespace Game
 
                 pos.z = 0f;
 
-                this.transform.position = pos;
-
                 this.pr.sortingOrder = 10000;
 
                 transform.position = pos;

@@ -56,10 +56,6 @@ namespace Game
 
         protected BaseFillBar2D progressBar;
 
-        protected GameElement()
-        {
-        }
-
         public void UpdateHealthBar()
         {
             // The health bar shows only while the element is alive and damaged; full health hides

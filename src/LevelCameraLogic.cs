@@ -7,10 +7,6 @@ namespace Game
 {
     public class LevelCameraLogic : BaseCamera2D
     {
-        public LevelCameraLogic()
-        {
-        }
-
         protected override void Awake()
         {
             base.Awake();

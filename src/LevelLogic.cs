@@ -524,10 +524,6 @@ namespace Game
         [Serializable]
         public class ConstructedStructures
         {
-            public ConstructedStructures()
-            {
-            }
-
             public int roots;
             public int protectors;
             public int nutrients;
@@ -544,20 +540,12 @@ namespace Game
         [Serializable]
         public class EndStats
         {
-            public EndStats()
-            {
-            }
-
             public int structuresLosts;
         }
 
         [Serializable]
         public class UnlockedStructures
         {
-            public UnlockedStructures()
-            {
-            }
-
             /// <summary>
             /// Roots are unlocked from the start; every other structure starts locked.
             /// </summary>

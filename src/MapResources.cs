@@ -5,10 +5,6 @@ namespace Game
     [Serializable]
     public class MapResources
     {
-        public MapResources()
-        {
-        }
-
         /// <summary>
         /// Resource amounts are floats, so they can grow by fractions each frame.
         /// </summary>
